@@ -8,14 +8,6 @@ using virtualsdt270.XML;
 namespace virtualsdt270
 {
     /// <summary>
-    /// These delegates are invoked from the socket receive callback, which runs on a thread-pool
-    /// thread rather than the UI thread.
-    /// </summary>
-    internal delegate void StatusDelegate (string text);
-    internal delegate void ShowButtonActionDelegate (byte state);
-    internal delegate void UpdateLcdDelegate ();
-
-    /// <summary>
     /// Summary description for GARRALIA270Communication.
     /// </summary>
     internal class GARRALIA270Communication
@@ -23,35 +15,35 @@ namespace virtualsdt270
 
         /// <summary>
         /// These values double as the wire codes carried in byte 4 of a button frame. A release
-        /// code is the press code with bit 0x80 set, e.g. btnUpDown 0x06 becomes btnUpUp 0x86.
+        /// code is the press code with bit 0x80 set, e.g. BTN_UP_DOWN 0x06 becomes BTN_UP_UP 0x86.
         /// </summary>
-        public enum BtnFunction : int
+        public enum ButtonState : int
         {
-            btnFct1Down = 0x01,
-            btnFct2Down = 0x02,
-            btnFct3Down = 0x03,
-            btnMemSaveDown = 0x04,
-            btnMemPlusDown = 0x05,
+            BTN_FCT1_DOWN = 0x01,
+            BTN_FCT2_DOWN = 0x02,
+            BTN_FCT3_DOWN = 0x03,
+            BTN_MEM_SAVE_DOWN = 0x04,
+            BTN_MEM_PLUS_DOWN = 0x05,
 
-            btnUpDown = 0x06,
-            btnDownDown = 0x07,
-            btnLeftDown = 0x08,
-            btnRightDown = 0x09,
-            btnEnterDown = 0x0a,
-            btnBacklightDown = 0x0b,
+            BTN_UP_DOWN = 0x06,
+            BTN_DOWN_DOWN = 0x07,
+            BTN_LEFT_DOWN = 0x08,
+            BTN_RIGHT_DOWN = 0x09,
+            BTN_ENTER_DOWN = 0x0a,
+            BTN_BACKLIGHT_DOWN = 0x0b,
 
-            btnFct1Up = 0x81,
-            btnFct2Up = 0x82,
-            btnFct3Up = 0x83,
-            btnMemSaveUp = 0x84,
-            btnMemPlusUp = 0x85,
+            BTN_FCT1_UP = 0x81,
+            BTN_FCT2_UP = 0x82,
+            BTN_FCT3_UP = 0x83,
+            BTN_MEM_SAVE_UP = 0x84,
+            BTN_MEM_PLUS_UP = 0x85,
 
-            btnUpUp = 0x86,
-            btnDownUp = 0x87,
-            btnLeftUp = 0x88,
-            btnRightUp = 0x89,
-            btnEnterUp = 0x8a,
-            btnBacklightUp = 0x8b
+            BTN_UP_UP = 0x86,
+            BTN_DOWN_UP = 0x87,
+            BTN_LEFT_UP = 0x88,
+            BTN_RIGHT_UP = 0x89,
+            BTN_ENTER_UP = 0x8a,
+            BTN_BACKLIGHT_UP = 0x8b
         }
 
         public AsyncCallback pfnCallBack;
@@ -373,7 +365,7 @@ namespace virtualsdt270
         }
 
         /// <summary>
-        /// Maps byte 4 of a button frame to the matching BtnFunction value. Codes not listed raise
+        /// Maps byte 4 of a button frame to the matching ButtonState value. Codes not listed raise
         /// no callback.
         /// </summary>
         public void HandleButton (byte[] packet, int len)
@@ -382,117 +374,117 @@ namespace virtualsdt270
             {
                 case (byte)0x06: // up
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnUpDown);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_UP_DOWN);
                         break;
                     }
                 case (byte)0x07: // dow
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnDownDown);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_DOWN_DOWN);
                         break;
                     }
                 case (byte)0x08: // left
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnLeftDown);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_LEFT_DOWN);
                         break;
                     }
                 case (byte)0x09: // right
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnRightDown);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_RIGHT_DOWN);
                         break;
                     }
                 case (byte)0x01: // f1
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnFct1Down);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT1_DOWN);
                         break;
                     }
                 case (byte)0x02: // f2
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnFct2Down);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT2_DOWN);
                         break;
                     }
                 case (byte)0x03: // f3
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnFct3Down);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT3_DOWN);
                         break;
                     }
                 case (byte)0x04: // mem save
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnMemSaveDown);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_MEM_SAVE_DOWN);
                         break;
                     }
                 case (byte)0x05: // mem+
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnMemPlusDown);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_MEM_PLUS_DOWN);
                         break;
                     }
                 // special button 
                 case (byte)0x0B: // +/-
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnBacklightDown);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_BACKLIGHT_DOWN);
                         break;
                     }
                 // enter
                 case (byte)0x0A: // enter
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnEnterDown);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_ENTER_DOWN);
                         break;
                     }
                 // released
                 case (byte)0x86: // up
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnUpUp);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_UP_UP);
                         break;
                     }
                 case (byte)0x87: // dow
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnDownUp);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_DOWN_UP);
                         break;
                     }
                 case (byte)0x88: // left
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnLeftUp);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_LEFT_UP);
                         break;
                     }
                 case (byte)0x89: // right
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnRightUp);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_RIGHT_UP);
                         break;
                     }
                 case (byte)0x81: // f1
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnFct1Up);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT1_UP);
                         break;
                     }
                 case (byte)0x82: // f2
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnFct2Up);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT2_UP);
                         break;
                     }
                 case (byte)0x83: // f3
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnFct3Up);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT3_UP);
                         break;
                     }
                 case (byte)0x84: // mem save
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnMemSaveUp);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_MEM_SAVE_UP);
                         break;
                     }
                 case (byte)0x85: // mem+
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnMemPlusUp);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_MEM_PLUS_UP);
                         break;
                     }
                 // special button 
                 case (byte)0x8B: // +/-
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnBacklightUp);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_BACKLIGHT_UP);
                         break;
                     }
                 // enter
                 case (byte)0x8A: // enter
                     {
-                        m_buttonActionDelegate.Invoke ((byte)BtnFunction.btnEnterUp);
+                        m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_ENTER_UP);
                         break;
                     }
             }

@@ -31,6 +31,7 @@ namespace virtualsdt270
                 SplashLogger sl = new SplashLogger();
                 // The splash observer gets the SplashMessage lines during the licence check. Every
                 // path drops it before a main window runs or the program ends.
+                log.RegisterObserver(flog);
                 log.RegisterObserver(dl);
                 log.RegisterObserver(sl);
 

@@ -90,6 +90,7 @@ namespace virtualsdt270
 		private System.Windows.Forms.ToolStripMenuItem disconnectToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem takeScreenshotToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem freezeScreenCTRLFToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem preferencesToolStripMenuItem;
 		private System.ComponentModel.IContainer components;
 		#endregion Windows Form Designer generated code
 
@@ -127,8 +128,10 @@ namespace virtualsdt270
 		/// <param name="e">event arguments</param>
 		private void MainForm_Shown(object sender, EventArgs e) 
 		{
-			// The connect dialog opens only once the main window is visible.
-			ShowConnectForm(this,null);
+			// The connect dialog opens only once the main window is visible. A window of the
+			// multi-connection form is already connected to its target.
+			if(m_target == null)
+				ShowConnectForm(this,null);
 		}
 
 		/// <summary>
@@ -1057,6 +1060,7 @@ namespace virtualsdt270
 			this.takeScreenshotToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.freezeScreenCTRLFToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.preferencesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.exitToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
 			this.deviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.connectToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
@@ -1111,6 +1115,7 @@ namespace virtualsdt270
             this.takeScreenshotToolStripMenuItem,
             this.saveToolStripMenuItem,
             this.freezeScreenCTRLFToolStripMenuItem,
+            this.preferencesToolStripMenuItem,
             this.exitToolStripMenuItem2});
 			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 			this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
@@ -1137,11 +1142,19 @@ namespace virtualsdt270
 			this.freezeScreenCTRLFToolStripMenuItem.Text = "Freeze screen (CTRL+F)";
 			this.freezeScreenCTRLFToolStripMenuItem.Click += new System.EventHandler(this.freezeScreenCTRLFToolStripMenuItem_Click);
 			// 
+			// preferencesToolStripMenuItem
+			// 
+			this.preferencesToolStripMenuItem.Name = "preferencesToolStripMenuItem";
+			this.preferencesToolStripMenuItem.Size = new System.Drawing.Size(213, 22);
+			this.preferencesToolStripMenuItem.Text = "Preferences";
+			this.preferencesToolStripMenuItem.Click += new System.EventHandler(this.preferencesToolStripMenuItem_Click);
+			// 
 			// exitToolStripMenuItem2
 			// 
 			this.exitToolStripMenuItem2.Name = "exitToolStripMenuItem2";
 			this.exitToolStripMenuItem2.Size = new System.Drawing.Size(213, 22);
 			this.exitToolStripMenuItem2.Text = "Exit";
+			this.exitToolStripMenuItem2.Click += new System.EventHandler(this.exitToolStripMenuItem1_Click);
 			// 
 			// deviceToolStripMenuItem
 			// 
