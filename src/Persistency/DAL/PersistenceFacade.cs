@@ -1,21 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
-using Persistency.Model;
 
 namespace Persistency.DAL
 {
     /// <summary>
-    /// Keeps the stored objects in a plain XML file in the working folder. An object's class
-    /// name is the name of its type, and its key the GUID in its p_guid property.
+    /// Keeps the stored objects in a plain XML file in the working folder, each one as its type
+    /// writes it with XmlSerializer. An object's class name is the name of its type, and its key
+    /// the GUID in its p_guid property.
     /// </summary>
     public class PersistenceFacade : IPersistenceFacade
     {
         private static PersistenceFacade m_instance;
         private string m_fileName;
         private List<object> m_objects = new List<object>();
-        private XmlSerializer m_serializer = new XmlSerializer(typeof(List<object>), new Type[] { typeof(Target) });
 
         #region Constructor
 
@@ -27,9 +27,15 @@ namespace Persistency.DAL
             m_fileName = fileName;
             if (File.Exists(m_fileName))
             {
-                using (FileStream fs = File.OpenRead(m_fileName))
+                XmlDocument doc = new XmlDocument();
+                doc.Load(m_fileName);
+                foreach (XmlElement e in doc.DocumentElement.ChildNodes)
                 {
-                    m_objects = (List<object>)m_serializer.Deserialize(fs);
+                    Type type = Type.GetType(e.GetAttribute("type"), true);
+                    using (XmlNodeReader reader = new XmlNodeReader(e.FirstChild))
+                    {
+                        m_objects.Add(new XmlSerializer(type).Deserialize(reader));
+                    }
                 }
             }
         }
@@ -105,10 +111,21 @@ namespace Persistency.DAL
 
         private void Save()
         {
-            using (FileStream fs = File.Create(m_fileName))
+            XmlDocument doc = new XmlDocument();
+            doc.AppendChild(doc.CreateElement("Persistency"));
+            foreach (object obj in m_objects)
             {
-                m_serializer.Serialize(fs, m_objects);
+                XmlElement e = doc.CreateElement("Object");
+                e.SetAttribute("type", obj.GetType().AssemblyQualifiedName);
+                StringWriter text = new StringWriter();
+                using (XmlWriter writer = XmlWriter.Create(text, new XmlWriterSettings() { OmitXmlDeclaration = true }))
+                {
+                    new XmlSerializer(obj.GetType()).Serialize(writer, obj);
+                }
+                e.InnerXml = text.ToString();
+                doc.DocumentElement.AppendChild(e);
             }
+            doc.Save(m_fileName);
         }
         #endregion
 
