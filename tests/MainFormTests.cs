@@ -202,7 +202,6 @@ namespace virtualsdt270.Tests
             Assert.Single(Ui.Answer(() => Ui.Call(new MultiConnectionForm(), "ProcessDialogKey", Keys.Control | Keys.M)));
             new XMLAppConfig().LoadAppConfigParameters(ref multi);
             Assert.False(multi);
-            File.Delete(AppConfigFile);
         }
     }
 }

@@ -64,7 +64,7 @@ namespace virtualsdt270.Tests
         [Fact]
         public void LicenceCheckFailsWithoutValidLicence()
         {
-            File.Delete(LicenseFile);
+            // no license.xml yet
             Assert.False(new LicenseLogic().CheckActiveLicence());
 
             int hwc;
@@ -89,42 +89,33 @@ namespace virtualsdt270.Tests
             finally
             {
                 Log.Instance.UnregisterObserver(observer);
-                File.Delete(LicenseFile);
             }
         }
 
         [Fact]
         public void LicenceFormOkStoresWhatWasEntered()
         {
-            File.Delete(LicenseFile);
-            try
-            {
-                LicenceForm form = new LicenceForm();
-                string hardwareCode = Ui.Field<TextBox>(form, "txt_HardwareCode").Text;
-                Assert.True(Ui.Field<TextBox>(form, "txt_HardwareCode").ReadOnly);
-                Assert.NotEmpty(hardwareCode);
-                Ui.Field<TextBox>(form, "txt_Username").Text = "Jan";
-                Ui.Field<TextBox>(form, "txt_Company").Text = "Lab";
-                Ui.Field<TextBox>(form, "txt_SerialNr").Text = "123456";
-                Ui.Field<TextBox>(form, "txt_LicenceNr").Text = "987654";
-                Ui.Call(form, "Btn_Ok_Click", form, EventArgs.Empty);
+            LicenceForm form = new LicenceForm();
+            string hardwareCode = Ui.Field<TextBox>(form, "txt_HardwareCode").Text;
+            Assert.True(Ui.Field<TextBox>(form, "txt_HardwareCode").ReadOnly);
+            Assert.NotEmpty(hardwareCode);
+            Ui.Field<TextBox>(form, "txt_Username").Text = "Jan";
+            Ui.Field<TextBox>(form, "txt_Company").Text = "Lab";
+            Ui.Field<TextBox>(form, "txt_SerialNr").Text = "123456";
+            Ui.Field<TextBox>(form, "txt_LicenceNr").Text = "987654";
+            Ui.Call(form, "Btn_Ok_Click", form, EventArgs.Empty);
 
-                Assert.Equal(DialogResult.OK, form.DialogResult);
-                string username = null, company = null;
-                new LicenseLogic().LoadUserInfo(ref username, ref company);
-                Assert.Equal("Jan", username);
-                Assert.Equal("Lab", company);
-                string xml = File.ReadAllText(LicenseFile);
-                Assert.Contains("<Serial>123456</Serial>", xml);
-                Assert.Contains("<HardwareCode>" + hardwareCode + "</HardwareCode>", xml);
-                Assert.Contains(">987654</VirtualGARRALIA270LicenseParameters>", xml);
-                Assert.False(new LicenseLogic().CheckActiveLicence());
-                form.Dispose();
-            }
-            finally
-            {
-                File.Delete(LicenseFile);
-            }
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            string username = null, company = null;
+            new LicenseLogic().LoadUserInfo(ref username, ref company);
+            Assert.Equal("Jan", username);
+            Assert.Equal("Lab", company);
+            string xml = File.ReadAllText(LicenseFile);
+            Assert.Contains("<Serial>123456</Serial>", xml);
+            Assert.Contains("<HardwareCode>" + hardwareCode + "</HardwareCode>", xml);
+            Assert.Contains(">987654</VirtualGARRALIA270LicenseParameters>", xml);
+            Assert.False(new LicenseLogic().CheckActiveLicence());
+            form.Dispose();
         }
     }
 }

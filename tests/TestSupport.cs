@@ -18,7 +18,8 @@ namespace virtualsdt270.Tests
 {
     /// <summary>
     /// Points PUBLIC at a folder of the tests' own before any XML class reads it, and runs each
-    /// test in an empty working folder (deviceConnection.xml, persistency.xml); both are removed.
+    /// test in an empty working folder (deviceConnection.xml, persistency.xml); each test removes
+    /// both.
     /// </summary>
     public class TestFolder : IDisposable
     {
@@ -26,19 +27,17 @@ namespace virtualsdt270.Tests
         private readonly string m_oldDirectory = Environment.CurrentDirectory;
         protected readonly string WorkDir = Path.Combine(Path.GetTempPath(), "vg270-" + Guid.NewGuid().ToString("N"));
         protected static readonly string LicenseFile = Path.Combine(Public, "Documents/GARRALIA/VirtualGARRALIA270/license.xml");
-        protected static readonly string AppConfigFile = Path.Combine(Public, "Documents/GARRALIA/VirtualGARRALIA270/AppConfig.xml");
 
         private static string MakePublic()
         {
             string dir = Path.Combine(Path.GetTempPath(), "vg270-public-" + Process.GetCurrentProcess().Id);
-            Directory.CreateDirectory(Path.Combine(dir, "Documents/GARRALIA/VirtualGARRALIA270"));
             Environment.SetEnvironmentVariable("PUBLIC", dir);
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(dir, true);
             return dir;
         }
 
         public TestFolder()
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(LicenseFile));
             Directory.CreateDirectory(WorkDir);
             Environment.CurrentDirectory = WorkDir;
         }
@@ -47,6 +46,7 @@ namespace virtualsdt270.Tests
         {
             Environment.CurrentDirectory = m_oldDirectory;
             Directory.Delete(WorkDir, true);
+            Directory.Delete(Public, true);
         }
     }
 
