@@ -14,11 +14,6 @@ namespace virtualsdt270
 	{
 		#region Windows Form Designer generated code
 		private System.Windows.Forms.Label label_Agreement;
-		private System.Windows.Forms.Label label_Username;
-		private System.Windows.Forms.Label label_Company;
-		private System.Windows.Forms.Label label_HardwareCode;
-		private System.Windows.Forms.Label label_SerialNr;
-		private System.Windows.Forms.Label label_LicenceNr;
 		private System.Windows.Forms.TextBox txt_Username;
 		private System.Windows.Forms.TextBox txt_Company;
 		private System.Windows.Forms.TextBox txt_HardwareCode;
@@ -89,14 +84,13 @@ namespace virtualsdt270
 		}
 
 		#region Windows Form Designer generated code
-		private Label AddLabel(string text, int y)
+		private void AddLabel(string text, int y)
 		{
 			Label l = new Label();
 			l.AutoSize = true;
 			l.Location = new System.Drawing.Point(12, y + 3);
 			l.Text = text;
 			this.Controls.Add(l);
-			return l;
 		}
 
 		private TextBox AddTextBox(int y, int tabIndex)
@@ -129,16 +123,16 @@ namespace virtualsdt270
 			this.label_Agreement.Size = new System.Drawing.Size(300, 40);
 			this.label_Agreement.Text = "OK accepts the licence agreement and stores this licence; Cancel declines the agreement.";
 			this.Controls.Add(this.label_Agreement);
-			this.label_Username = AddLabel("User name:", 55);
+			AddLabel("User name:", 55);
 			this.txt_Username = AddTextBox(55, 0);
-			this.label_Company = AddLabel("Company:", 82);
+			AddLabel("Company:", 82);
 			this.txt_Company = AddTextBox(82, 1);
-			this.label_HardwareCode = AddLabel("Hardware code:", 109);
+			AddLabel("Hardware code:", 109);
 			this.txt_HardwareCode = AddTextBox(109, 2);
 			this.txt_HardwareCode.ReadOnly = true;
-			this.label_SerialNr = AddLabel("Serial number:", 136);
+			AddLabel("Serial number:", 136);
 			this.txt_SerialNr = AddTextBox(136, 3);
-			this.label_LicenceNr = AddLabel("Licence number:", 163);
+			AddLabel("Licence number:", 163);
 			this.txt_LicenceNr = AddTextBox(163, 4);
 			this.Btn_Ok = AddButton("OK", 73, System.Windows.Forms.DialogResult.None, 5);
 			this.Btn_Ok.Click += new System.EventHandler(this.Btn_Ok_Click);

@@ -66,7 +66,7 @@ namespace Persistency.DAL
         /// </summary>
         public void Set(object obj)
         {
-            m_objects.Remove(Get(GetGuid(obj), obj.GetType().Name));
+            Remove(obj, false);
             m_objects.Add(obj);
             Save();
         }
