@@ -39,6 +39,7 @@ namespace virtualsdt270
             // 
             // Btn_Ok
             // 
+            this.Btn_Ok.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.Btn_Ok.Location = new System.Drawing.Point(324, 12);
             this.Btn_Ok.Name = "Btn_Ok";
             this.Btn_Ok.Size = new System.Drawing.Size(75, 23);

@@ -737,7 +737,7 @@ namespace virtualsdt270
 			// The bitmap is recreated green, so the new device starts from a blank display.
 			initLcdArea();
 			m_target=t;
-			m_title=t.p_name;			
+			p_Title=t.p_name;			
 			// A new communication object replaces the previous one for the target's address.
 			m_garralia270com = new GARRALIA270Communication(t.p_deviceAddress, m_statusDelegate, m_buttonActionDelegate, m_cmdDelegate, m_dataDelegate, m_updateLcd);
 			m_garralia270com.Connect(this,null);

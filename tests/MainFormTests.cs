@@ -154,10 +154,14 @@ namespace virtualsdt270.Tests
             var answered = Ui.Answer(() => preferences.PerformClick(), f =>
             {
                 Ui.Field<RadioButton>(f, "RBtn_Bmp").Checked = true;
-                Ui.Call(f, "Btn_Ok_Click", f, EventArgs.Empty);
-                f.Close();
+                Ui.Field<Button>(f, "Btn_Ok").PerformClick();
+                // Ok is meant to end the dialog; one it leaves open is closed here (Cancel) so the
+                // test does not wait for it
+                if (f.DialogResult == DialogResult.None)
+                    f.Close();
             });
             Assert.Equal(new[] { "PreferencesForm" }, answered.Select(f => f.GetType().Name));
+            Assert.Equal(DialogResult.OK, answered[0].DialogResult);
             Assert.Equal(2, Ui.Field<PreferencesForm>(m_form, "pf").bitmapselection);
 
             answered = Ui.Answer(() => Ui.Field<ToolStripMenuItem>(m_form, "aboutToolStripMenuItem1").PerformClick());

@@ -90,6 +90,7 @@ namespace virtualsdt270.Tests
                 Assert.Equal("Connected", view.Items[0].SubItems[4].Text);
                 MainForm session = Ui.Field<System.Collections.Generic.List<MainForm>>(form, "mfList").Single();
                 Assert.True(session.Visible);
+                Assert.Equal("VirtualGARRALIA270 - lab", session.Text);
                 Assert.Equal("GARRALIA270 connected.", Ui.Field<ToolStripStatusLabel>(session, "status").Text);
 
                 Ui.Call(form, "btn_Disconnect_Click", form, EventArgs.Empty);
