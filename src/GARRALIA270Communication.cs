@@ -74,8 +74,7 @@ namespace virtualsdt270
         private UpdateLcdDelegate m_updateLcd = null;
 
         /// <summary>
-        /// Counts how many receive passes have already waited on an incomplete frame at rxtail. One
-        /// wait is allowed.
+        /// Counts how many receive passes have already waited on an incomplete frame at rxtail.
         /// </summary>
         private int packet_part = 0;
 
@@ -133,8 +132,10 @@ namespace virtualsdt270
             try
             {
                 // If BeginReceive throws, only a connection reset is reported. Any other
-                // SocketException is swallowed and no receive is pending afterwards.
-                m_asynResult = m_socClient.BeginReceive (m_DataBuffer, 0, m_DataBuffer.Length, SocketFlags.None, pfnCallBack, null);
+                // SocketException is swallowed and no receive is pending afterwards. A receive
+                // takes no more than the ring has free, so no unparsed byte is overwritten.
+                int free = RXSIZE - 1 - (rxhead - rxtail + RXSIZE) % RXSIZE;
+                m_asynResult = m_socClient.BeginReceive (m_DataBuffer, 0, free, SocketFlags.None, pfnCallBack, null);
             }
             catch (SocketException se)
             {
@@ -190,7 +191,7 @@ namespace virtualsdt270
 			}
 			for (nr = 0; nr < cmdchars; nr++)
 			{
-				if (lcd[nr] > 0xff)
+				if ((lcd[nr] & 0xFFFF) > 0xff)
 				{
 					m_cmdDelegate.Invoke (lcd[nr]);
 				}
@@ -241,9 +242,8 @@ namespace virtualsdt270
                     int charLen = d.GetChars (m_DataBuffer, 0, iRx, chars, 0);
                     System.String szData = new System.String (chars);
 
-                    // EndReceive returns 0 when the instrument has closed the connection, and that
-                    // decodes to zero characters here.
-                    if (charLen == 0)
+                    // EndReceive returns 0 when the instrument has closed the connection.
+                    if (iRx == 0)
                     {
                         MessageBox.Show ("The connection is closed by the garralia270", "Network message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         m_socClient.Close ();
@@ -289,11 +289,17 @@ namespace virtualsdt270
                                 end |= m_RxBuffer[tmp + 2 - RXSIZE];
                             else
                                 end |= m_RxBuffer[tmp + 2];
-                            // A length outside 1..RXSIZE cannot be a frame, so this 0x02 is
-                            // treated as ordinary data.
-                            if (end < 1 || end > RXSIZE)
+                            // Ring bytes that have not arrived yet still hold older data, so
+                            // the length counts only once its two bytes are here, and the end
+                            // marker only once the whole frame is.
+                            bool arrived = (msglen - len >= 3) && end <= msglen - len;
+                            // A length outside 1..RXSIZE - 1 cannot be a frame in the ring, so
+                            // this 0x02 is treated as ordinary data.
+                            if (msglen - len >= 3 && (end < 1 || end >= RXSIZE))
                                 continue;
-                            if (tmp + end - 1 >= RXSIZE)
+                            if (!arrived)
+                                xxx = 0;
+                            else if (tmp + end - 1 >= RXSIZE)
 
                                 xxx = m_RxBuffer[tmp + end - 1 - RXSIZE];
                             else
@@ -318,17 +324,17 @@ namespace virtualsdt270
                                 len += (end - 1);
                                 packet_part = 0;
                             }
-                            else if (packet_part >= 1)
+                            else if (arrived)
                             {
-                                // This frame was already awaited once. Drop the wait and keep
-                                // scanning past this start marker as if it were data.
+                                // The whole frame is here but does not end with the marker, so
+                                // keep scanning past this start marker as if it were data.
                                 packet_part = 0;
                             }
                             else
                             {
-                                // First miss: park rxtail on the start marker and wait for more
-                                // bytes before parsing the frame. The display is not refreshed on
-                                // this pass.
+                                // Not all of the frame is here: park rxtail on the start marker
+                                // and wait for more bytes before parsing the frame. The display is
+                                // not refreshed on this pass.
                                 packet_part++;
                                 rxtail += len;
                                 if (rxtail >= RXSIZE)

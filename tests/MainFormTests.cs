@@ -80,15 +80,41 @@ namespace virtualsdt270.Tests
         }
 
         [Fact]
-        public void FrameSplitAcrossTwoReadsIsDrawn()
+        public void FrameSplitAcrossThreeReadsIsDrawn()
         {
             Connect();
             byte[] frame = DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { 0x01, 0x00 }).ToArray());
-            m_device.Send(frame.Take(5).ToArray());
-            Thread.Sleep(300);
-            m_device.Send(frame.Skip(5).ToArray());
+            foreach (byte[] piece in new[] { frame.Take(5), frame.Skip(5).Take(3), frame.Skip(8) }.Select(p => p.ToArray()))
+            {
+                m_device.Send(piece);
+                Thread.Sleep(300);
+            }
 
             Assert.True(Ui.WaitFor(() => IsDark(Dot(53, 16))));
+        }
+
+        /// <summary>
+        /// The receive ring holds 4096 bytes: a longer stream is taken in parts, and a frame that
+        /// comes in parts waits for its own bytes, not reading what the last lap left in the ring.
+        /// </summary>
+        [Fact]
+        public void ReceiveRingKeepsEveryFrame()
+        {
+            Connect();
+            GARRALIA270Communication com = Ui.Field<GARRALIA270Communication>(m_form, "m_garralia270com");
+            Func<byte, byte[]> write309 = b => DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { b, 0x00 }).ToArray());
+            // 315 frames of 13 bytes and one stray byte go once round the ring
+            m_device.Send(Enumerable.Repeat(write309(0x01), 315).SelectMany(f => f).Concat(new byte[] { 0 }).ToArray());
+            Assert.True(Ui.WaitFor(() => com.lcdmem[309] == 0x01));
+            m_device.Send(write309(0x00));
+            Assert.True(Ui.WaitFor(() => com.lcdmem[309] == 0x00));
+
+            byte[] next = write309(0x80);
+            m_device.Send(next.Take(5).ToArray());
+            Thread.Sleep(300);
+            Assert.Equal(0x00, com.lcdmem[309]);
+            m_device.Send(next.Skip(5).ToArray());
+            Assert.True(Ui.WaitFor(() => com.lcdmem[309] == 0x80));
         }
 
         [Fact]
