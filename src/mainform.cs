@@ -158,6 +158,15 @@ namespace virtualsdt270
 		/// </summary>
 		public void initLcdArea() 
 		{			
+			// The bitmap and drawing objects of an earlier call are released before they are
+			// replaced.
+			if(m_Lcd != null) 
+			{
+				m_Lcd.Dispose();
+				pen.Dispose();
+				b_green.Dispose();
+				b_black.Dispose();
+			}
 			b_green = new SolidBrush(Green);
 			b_black = new SolidBrush(Black);
 			pen = new Pen(b_black);
@@ -188,6 +197,9 @@ namespace virtualsdt270
 			Pen framepen = new Pen(new SolidBrush(Black));
 			gx.DrawRectangle(framepen, blackframe);
 			gx.FillRectangle(bg, greenbg);	
+			gx.Dispose();
+			bg.Dispose();
+			framepen.Dispose();
 		}
 
 		/// <summary>
@@ -270,9 +282,9 @@ namespace virtualsdt270
 						m_garralia270com.oldlcdmem[line]=dataout;
 					}
 				}
-				gx.Dispose();
 				this.Invalidate();
 			}
+			gx.Dispose();
 		}
 		
 		/// <summary>
@@ -774,6 +786,8 @@ namespace virtualsdt270
 			// On cancel the existing communication object and menu state are left as they were.
 			if(cf.ShowDialog() == DialogResult.OK) 
 			{
+				// The bitmap is recreated green, so the new device starts from a blank display.
+				initLcdArea();
 				m_garralia270com = new GARRALIA270Communication(cf.p_IPAddress, m_statusDelegate, m_buttonActionDelegate, m_cmdDelegate, m_dataDelegate, m_updateLcd);
 				m_garralia270com.Connect(sender,e);
 				// Connect stays disabled until DisconnectGARRALIA270 enables it again.
@@ -862,7 +876,9 @@ namespace virtualsdt270
 			Clipboard.SetImage(m_Lcd);
 			// print a short message on the status bar for 5 seconds
 			status.Text=DateTime.Now.ToLongTimeString()+" Captured current screen in your clipboard.";
-			// initialize the timer
+			// initialize the timer; the one of an earlier screenshot is stopped first
+			if(m_StatusBarTimer != null)
+				m_StatusBarTimer.Stop();
 			m_StatusBarTimer = new System.Windows.Forms.Timer();
 			m_StatusBarTimer.Interval = 5000;
 			m_StatusBarTimer.Tick += new System.EventHandler(OnStatusBarEvent);

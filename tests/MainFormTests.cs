@@ -23,13 +23,15 @@ namespace virtualsdt270.Tests
 
         private void Connect()
         {
-            var answered = Ui.Answer(() => { m_form.Show(); Assert.True(Ui.WaitFor(() => m_form.Text.Length > 0 && Status == "GARRALIA270 connected.")); }, f =>
-            {
-                Ui.Field<TextBox>(f, "txt_IPAddress").Text = "127.0.0.1";
-                Ui.Call(f, "Btn_Ok_Click", f, EventArgs.Empty);
-            });
+            var answered = Ui.Answer(() => { m_form.Show(); Assert.True(Ui.WaitFor(() => m_form.Text.Length > 0 && Status == "GARRALIA270 connected.")); }, AnswerConnect);
             Assert.Equal(new[] { "ConnectionForm" }, answered.Select(f => f.GetType().Name));
             m_device.Accept();
+        }
+
+        private static void AnswerConnect(Form f)
+        {
+            Ui.Field<TextBox>(f, "txt_IPAddress").Text = "127.0.0.1";
+            Ui.Call(f, "Btn_Ok_Click", f, EventArgs.Empty);
         }
 
         private string Status
@@ -159,6 +161,24 @@ namespace virtualsdt270.Tests
             Assert.Empty(m_device.Receive(1));
             Assert.Equal("GARRALIA270 disconnected.", Status);
             Assert.True(Ui.Field<ToolStripMenuItem>(m_form, "connectToolStripMenuItem1").Enabled);
+        }
+
+        /// <summary>
+        /// A device connected again through Device > Connect starts from a blank display.
+        /// </summary>
+        [Fact]
+        public void ReconnectStartsFromABlankDisplay()
+        {
+            Connect();
+            m_device.Send(DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { 0x01, 0x00 }).ToArray()));
+            Assert.True(Ui.WaitFor(() => IsDark(Dot(53, 16))));
+            m_form.DisconnectGARRALIA270();
+
+            Ui.Answer(() => Ui.Field<ToolStripMenuItem>(m_form, "connectToolStripMenuItem1").PerformClick(), AnswerConnect);
+            m_device.Accept();
+            m_device.Send(DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { 0x00, 0x00, 0x01, 0x00 }).ToArray()));
+            Assert.True(Ui.WaitFor(() => IsDark(Dot(54, 16))));
+            Assert.False(IsDark(Dot(53, 16)));
         }
 
         [Fact]
