@@ -118,6 +118,7 @@ namespace virtualsdt270
                 if (listView_Targets.Items[i].SubItems[0].Text == t.p_guid.ToString())
                 {
                     listView_Targets.Items.RemoveAt(i);
+                    retval = true;
                 }
             }
 
@@ -210,6 +211,10 @@ namespace virtualsdt270
             {
                 foreach (ListViewItem item in listView_Targets.SelectedItems)
                 {
+                    // A row that already has a session keeps that one.
+                    if (item.SubItems[4].Text == Target.Status.Connected.ToString())
+                        continue;
+
                     // The Target is rebuilt from the row text. Its status is not read from the
                     // row.
                     Target t = new Target();
@@ -439,6 +444,7 @@ namespace virtualsdt270
                     vncViewer.StartInfo.Arguments = "\"" + t.p_pcAddress.Replace("\"", string.Empty) + ":0\"";
 
                     vncViewer.Start();
+                    vncViewer.Dispose();
                 }
             }
             else

@@ -88,6 +88,8 @@ namespace virtualsdt270.Tests
                 Ui.Call(form, "btn_Connect_Click", form, EventArgs.Empty);
                 device.Accept();
                 Assert.Equal("Connected", view.Items[0].SubItems[4].Text);
+                // a connected row keeps its one session
+                Ui.Call(form, "btn_Connect_Click", form, EventArgs.Empty);
                 MainForm session = Ui.Field<System.Collections.Generic.List<MainForm>>(form, "mfList").Single();
                 Assert.True(session.Visible);
                 Assert.Equal("VirtualGARRALIA270 - lab", session.Text);
