@@ -180,9 +180,9 @@ namespace virtualsdt270
                 }                
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Log.Instance.LogMsg("Exception during start: " + ex.Message, Log.Level.Error);
             }
             finally
             {

@@ -22,6 +22,29 @@ namespace virtualsdt270.Tests
 
     public class StartTests : TestFolder
     {
+        /// <summary>
+        /// The start as a user runs it: with no valid licence it ends at the licence dialog, here
+        /// declined, and the log file tells why.
+        /// </summary>
+        [Fact]
+        public void StartLogsToFileAndEndsAtTheLicenceDialog()
+        {
+            var main = typeof(LicenceForm).Assembly.GetType("virtualsdt270.Program").GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            var answered = Ui.Answer(() => main.Invoke(null, null));
+            // takes the quit message of Application.Exit, which would end the next test's dialog
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "LicenceForm" }, answered.ConvertAll(f => f.GetType().Name));
+            Assert.Contains("Warning: No valid software license.", File.ReadAllText("log.txt"));
+        }
+
+        [Fact]
+        public void NewXmlFileGetsItsRoot()
+        {
+            new virtualsdt270.XML.XML("plain.xml").OpenDocument();
+            Assert.Contains("<VirtualGARRALIA270Configuration />", File.ReadAllText("plain.xml"));
+        }
+
         [Fact]
         public void LogReachesRegisteredObserversOnly()
         {

@@ -307,7 +307,7 @@ namespace virtualsdt270.XML
 				//
 				// create root element
 				//
-				m_xmlDoc.CreateElement(m_rootElement);
+				m_xmlDoc.AppendChild(m_xmlDoc.CreateElement(m_rootElement));
 				m_xmlDoc.Save(m_configFileName);
 			} // end try
 			catch (Exception exp)
