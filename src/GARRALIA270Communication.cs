@@ -292,10 +292,11 @@ namespace virtualsdt270
                             // Ring bytes that have not arrived yet still hold older data, so
                             // the length counts only once its two bytes are here, and the end
                             // marker only once the whole frame is.
-                            bool arrived = (msglen - len >= 3) && end <= msglen - len;
+                            int avail = msglen - len;
+                            bool arrived = avail >= 3 && end <= avail;
                             // A length outside 1..RXSIZE - 1 cannot be a frame in the ring, so
                             // this 0x02 is treated as ordinary data.
-                            if (msglen - len >= 3 && (end < 1 || end >= RXSIZE))
+                            if (avail >= 3 && (end < 1 || end >= RXSIZE))
                                 continue;
                             if (!arrived)
                                 xxx = 0;
