@@ -21,6 +21,14 @@ namespace virtualsdt270.Tests
         // Page 2, column 0x35: the pointer is 309, that is column 53, rows 16 to 23
         private static readonly byte[] Pointer309 = { 0xB2, 0x01, 0x13, 0x01, 0x05, 0x01 };
 
+        /// <summary>
+        /// A display frame that sets the pointer to 309, followed by these payload bytes.
+        /// </summary>
+        private static byte[] At309(params byte[] words)
+        {
+            return DeviceEnd.Frame(2, Pointer309.Concat(words).ToArray());
+        }
+
         private void Connect()
         {
             var answered = Ui.Answer(() => { m_form.Show(); Assert.True(Ui.WaitFor(() => m_form.Text.Length > 0 && Status == "GARRALIA270 connected.")); }, AnswerConnect);
@@ -72,7 +80,7 @@ namespace virtualsdt270.Tests
         public void DisplayFramesReachTheLcd()
         {
             Connect();
-            m_device.Send(DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { 0x01, 0x00, 0x80, 0x00 }).ToArray()));
+            m_device.Send(At309(0x01, 0x00, 0x80, 0x00));
 
             Assert.True(Ui.WaitFor(() => IsDark(Dot(53, 16))));
             Assert.Equal(Color.YellowGreen.ToArgb(), Dot(53, 17).ToArgb());
@@ -85,7 +93,7 @@ namespace virtualsdt270.Tests
         public void FrameSplitAcrossThreeReadsIsDrawn()
         {
             Connect();
-            byte[] frame = DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { 0x01, 0x00 }).ToArray());
+            byte[] frame = At309(0x01, 0x00);
             foreach (byte[] piece in new[] { frame.Take(5), frame.Skip(5).Take(3), frame.Skip(8) }.Select(p => p.ToArray()))
             {
                 m_device.Send(piece);
@@ -104,14 +112,13 @@ namespace virtualsdt270.Tests
         {
             Connect();
             GARRALIA270Communication com = Ui.Field<GARRALIA270Communication>(m_form, "m_garralia270com");
-            Func<byte, byte[]> write309 = b => DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { b, 0x00 }).ToArray());
             // 315 frames of 13 bytes and one stray byte go once round the ring
-            m_device.Send(Enumerable.Repeat(write309(0x01), 315).SelectMany(f => f).Concat(new byte[] { 0 }).ToArray());
+            m_device.Send(Enumerable.Repeat(At309(0x01, 0x00), 315).SelectMany(f => f).Concat(new byte[] { 0 }).ToArray());
             Assert.True(Ui.WaitFor(() => com.lcdmem[309] == 0x01));
-            m_device.Send(write309(0x00));
+            m_device.Send(At309(0x00, 0x00));
             Assert.True(Ui.WaitFor(() => com.lcdmem[309] == 0x00));
 
-            byte[] next = write309(0x80);
+            byte[] next = At309(0x80, 0x00);
             m_device.Send(next.Take(5).ToArray());
             Thread.Sleep(300);
             Assert.Equal(0x00, com.lcdmem[309]);
@@ -140,7 +147,7 @@ namespace virtualsdt270.Tests
         {
             Connect();
             Ui.Call(m_form, "ToggleFreezeScreen");
-            m_device.Send(DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { 0x01, 0x00 }).ToArray()));
+            m_device.Send(At309(0x01, 0x00));
             GARRALIA270Communication com = Ui.Field<GARRALIA270Communication>(m_form, "m_garralia270com");
             Assert.True(Ui.WaitFor(() => com.lcdmem[309] == 0x01));
             System.Diagnostics.Stopwatch held = System.Diagnostics.Stopwatch.StartNew();
@@ -170,13 +177,13 @@ namespace virtualsdt270.Tests
         public void ReconnectStartsFromABlankDisplay()
         {
             Connect();
-            m_device.Send(DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { 0x01, 0x00 }).ToArray()));
+            m_device.Send(At309(0x01, 0x00));
             Assert.True(Ui.WaitFor(() => IsDark(Dot(53, 16))));
             m_form.DisconnectGARRALIA270();
 
             Ui.Answer(() => Ui.Field<ToolStripMenuItem>(m_form, "connectToolStripMenuItem1").PerformClick(), AnswerConnect);
             m_device.Accept();
-            m_device.Send(DeviceEnd.Frame(2, Pointer309.Concat(new byte[] { 0x00, 0x00, 0x01, 0x00 }).ToArray()));
+            m_device.Send(At309(0x00, 0x00, 0x01, 0x00));
             Assert.True(Ui.WaitFor(() => IsDark(Dot(54, 16))));
             Assert.False(IsDark(Dot(53, 16)));
         }
