@@ -98,8 +98,6 @@ namespace virtualsdt270
             m_updateLcd = updateLcd;
             lcdmem = new byte[1024];
             oldlcdmem = new byte[1024];
-            lcdmem = new byte[1024];
-            oldlcdmem = new byte[1024];
         }
 
         /// <summary>
@@ -186,7 +184,7 @@ namespace virtualsdt270
 			for (nr = 4; nr < (len - 1); nr = nr + 2)
 			{
 				lcd[cmdchars] = packet[nr];
-				lcd[cmdchars] = (Int16) (((Int16) lcd[cmdchars]) | ((Int16) packet[nr + 1] << 8));
+				lcd[cmdchars] = (Int16) (lcd[cmdchars] | (packet[nr + 1] << 8));
 				cmdchars++;
 			}
 			for (nr = 0; nr < cmdchars; nr++)
@@ -206,14 +204,14 @@ namespace virtualsdt270
         /// </summary>
         public void HandleMessage (byte[] message, short len)
         {
-            switch ((byte)message[3])
+            switch (message[3])
             {
-                case (byte)1:
+                case 1:
                     {
                         HandleButton (message, len);
                         break;
                     }
-                case (byte)2:
+                case 2:
                     {
                         HandleLcdMessage (message, len);
                         break;
@@ -234,13 +232,7 @@ namespace virtualsdt270
                 if (m_socClient.Connected)
                 {
 
-                    // work around for casting null object to integer 
-                    int iRx = 0;
-                    iRx = m_socClient.EndReceive (asyn);
-                    char[] chars = new char[iRx + 1];
-                    System.Text.Decoder d = System.Text.Encoding.UTF8.GetDecoder ();
-                    int charLen = d.GetChars (m_DataBuffer, 0, iRx, chars, 0);
-                    System.String szData = new System.String (chars);
+                    int iRx = m_socClient.EndReceive (asyn);
 
                     // EndReceive returns 0 when the instrument has closed the connection.
                     if (iRx == 0)
@@ -258,71 +250,72 @@ namespace virtualsdt270
                             rxhead = 0;
                     }
 
-                    int end = 0;
+                    int framelen = 0;
                     int msglen = 0;
-                    int xxx = 0;
+                    int endmarker = 0;
                     // Number of bytes waiting in the ring; e.g. rxtail 4090 and rxhead 10 give 10
                     // + 4096 - 4090 = 16.
                     if (rxtail > rxhead)
                         msglen = rxhead + RXSIZE - rxtail;
                     else
                         msglen = rxhead - rxtail;
-                    byte[] m_message = new byte[RXSIZE + 2];
-                    int len = 0, tmp = 0;
+                    byte[] message = new byte[RXSIZE + 2];
+                    int len = 0, index = 0;
                     for (; len < msglen; len++)
                     {
-                        tmp = (rxtail + len);
-                        if (tmp >= RXSIZE)
+                        index = (rxtail + len);
+                        if (index >= RXSIZE)
 
-                            tmp -= RXSIZE;
+                            index -= RXSIZE;
                         // Any byte other than the start marker is skipped and discarded later when
                         // rxtail moves past it.
-                        if (m_RxBuffer[tmp] == 0x2)
+                        if (m_RxBuffer[index] == 0x2)
                         {
-                            if (tmp + 1 >= RXSIZE)
+                            if (index + 1 >= RXSIZE)
 
-                                end = m_RxBuffer[tmp + 1 - RXSIZE] << 8;
+                                framelen = m_RxBuffer[index + 1 - RXSIZE] << 8;
                             else
-                                end = m_RxBuffer[tmp + 1] << 8;
-                            if (tmp + 2 >= RXSIZE)
+                                framelen = m_RxBuffer[index + 1] << 8;
+                            if (index + 2 >= RXSIZE)
 
-                                end |= m_RxBuffer[tmp + 2 - RXSIZE];
+                                framelen |= m_RxBuffer[index + 2 - RXSIZE];
                             else
-                                end |= m_RxBuffer[tmp + 2];
+                                framelen |= m_RxBuffer[index + 2];
                             // Ring bytes that have not arrived yet still hold older data, so
                             // the length counts only once its two bytes are here, and the end
                             // marker only once the whole frame is.
                             int avail = msglen - len;
-                            bool arrived = avail >= 3 && end <= avail;
+                            bool arrived = avail >= 3 && framelen <= avail;
                             // A length outside 1..RXSIZE - 1 cannot be a frame in the ring, so
                             // this 0x02 is treated as ordinary data.
-                            if (avail >= 3 && (end < 1 || end >= RXSIZE))
+                            if (avail >= 3 && (framelen < 1 || framelen >= RXSIZE))
                                 continue;
                             if (!arrived)
-                                xxx = 0;
-                            else if (tmp + end - 1 >= RXSIZE)
+                                endmarker = 0;
+                            else if (index + framelen - 1 >= RXSIZE)
 
-                                xxx = m_RxBuffer[tmp + end - 1 - RXSIZE];
+                                endmarker = m_RxBuffer[index + framelen - 1 - RXSIZE];
                             else
-                                xxx = m_RxBuffer[tmp + end - 1];
+                                endmarker = m_RxBuffer[index + framelen - 1];
                             // The frame counts as complete only when the byte at start + length -
                             // 1 is the end marker.
-                            if (xxx == 0x3) // end of packet
+                            if (endmarker == 0x3) // end of packet
                             {
-                                if (tmp >= RXSIZE)
-                                    tmp -= RXSIZE;
-                                for (int i = 0; i < end; i++)
+                                if (index >= RXSIZE)
+                                    index -= RXSIZE;
+                                for (int i = 0; i < framelen; i++)
                                 {
-                                    if (tmp + i >= RXSIZE)
-                                        xxx = tmp + i - RXSIZE;
+                                    int pos;
+                                    if (index + i >= RXSIZE)
+                                        pos = index + i - RXSIZE;
                                     else
-                                        xxx = tmp + i;
-                                    m_message[i] = m_RxBuffer[xxx];
+                                        pos = index + i;
+                                    message[i] = m_RxBuffer[pos];
                                 }
-                                HandleMessage (m_message, (short)end);
+                                HandleMessage (message, (short)framelen);
                                 // Together with the loop's own increment, this moves len to the
                                 // byte just after the end marker.
-                                len += (end - 1);
+                                len += (framelen - 1);
                                 packet_part = 0;
                             }
                             else if (arrived)
@@ -377,119 +370,119 @@ namespace virtualsdt270
         /// </summary>
         public void HandleButton (byte[] packet, int len)
         {
-            switch ((byte)packet[4])
+            switch (packet[4])
             {
-                case (byte)0x06: // up
+                case 0x06: // up
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_UP_DOWN);
                         break;
                     }
-                case (byte)0x07: // dow
+                case 0x07: // dow
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_DOWN_DOWN);
                         break;
                     }
-                case (byte)0x08: // left
+                case 0x08: // left
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_LEFT_DOWN);
                         break;
                     }
-                case (byte)0x09: // right
+                case 0x09: // right
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_RIGHT_DOWN);
                         break;
                     }
-                case (byte)0x01: // f1
+                case 0x01: // f1
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT1_DOWN);
                         break;
                     }
-                case (byte)0x02: // f2
+                case 0x02: // f2
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT2_DOWN);
                         break;
                     }
-                case (byte)0x03: // f3
+                case 0x03: // f3
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT3_DOWN);
                         break;
                     }
-                case (byte)0x04: // mem save
+                case 0x04: // mem save
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_MEM_SAVE_DOWN);
                         break;
                     }
-                case (byte)0x05: // mem+
+                case 0x05: // mem+
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_MEM_PLUS_DOWN);
                         break;
                     }
                 // special button 
-                case (byte)0x0B: // +/-
+                case 0x0B: // +/-
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_BACKLIGHT_DOWN);
                         break;
                     }
                 // enter
-                case (byte)0x0A: // enter
+                case 0x0A: // enter
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_ENTER_DOWN);
                         break;
                     }
                 // released
-                case (byte)0x86: // up
+                case 0x86: // up
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_UP_UP);
                         break;
                     }
-                case (byte)0x87: // dow
+                case 0x87: // dow
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_DOWN_UP);
                         break;
                     }
-                case (byte)0x88: // left
+                case 0x88: // left
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_LEFT_UP);
                         break;
                     }
-                case (byte)0x89: // right
+                case 0x89: // right
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_RIGHT_UP);
                         break;
                     }
-                case (byte)0x81: // f1
+                case 0x81: // f1
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT1_UP);
                         break;
                     }
-                case (byte)0x82: // f2
+                case 0x82: // f2
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT2_UP);
                         break;
                     }
-                case (byte)0x83: // f3
+                case 0x83: // f3
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_FCT3_UP);
                         break;
                     }
-                case (byte)0x84: // mem save
+                case 0x84: // mem save
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_MEM_SAVE_UP);
                         break;
                     }
-                case (byte)0x85: // mem+
+                case 0x85: // mem+
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_MEM_PLUS_UP);
                         break;
                     }
                 // special button 
-                case (byte)0x8B: // +/-
+                case 0x8B: // +/-
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_BACKLIGHT_UP);
                         break;
                     }
                 // enter
-                case (byte)0x8A: // enter
+                case 0x8A: // enter
                     {
                         m_buttonActionDelegate.Invoke ((byte)ButtonState.BTN_ENTER_UP);
                         break;
