@@ -38,7 +38,7 @@ namespace virtualsdt270
             this.columnGuid = new System.Windows.Forms.ColumnHeader();
             this.columnName = new System.Windows.Forms.ColumnHeader();
             this.columnDeviceAddress = new System.Windows.Forms.ColumnHeader();
-            this.columnIPAddress = new System.Windows.Forms.ColumnHeader();
+            this.columnPCAddress = new System.Windows.Forms.ColumnHeader();
             this.columnStatus = new System.Windows.Forms.ColumnHeader();
             this.btn_Connect = new System.Windows.Forms.Button();
             this.btn_Disconnect = new System.Windows.Forms.Button();
@@ -100,7 +100,7 @@ namespace virtualsdt270
             this.columnGuid,
             this.columnName,
             this.columnDeviceAddress,
-            this.columnIPAddress,
+            this.columnPCAddress,
             this.columnStatus});
             this.listView_Targets.FullRowSelect = true;
             this.listView_Targets.HideSelection = false;
@@ -124,9 +124,9 @@ namespace virtualsdt270
             // 
             this.columnDeviceAddress.Text = "Device";
             // 
-            // columnIPAddress
+            // columnPCAddress
             // 
-            this.columnIPAddress.Text = "PC";
+            this.columnPCAddress.Text = "PC";
             // 
             // columnStatus
             // 
@@ -260,7 +260,7 @@ namespace virtualsdt270
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem saveTargetsToolStripMenuItem;
-        private System.Windows.Forms.ColumnHeader columnIPAddress;
+        private System.Windows.Forms.ColumnHeader columnPCAddress;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox txt_PCAddress;
         private System.Windows.Forms.Button btn_ConnectPC;

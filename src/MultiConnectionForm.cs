@@ -162,7 +162,7 @@ namespace virtualsdt270
             // Sub-items must be added in column order GUID, Name, Device, PC, Status, because
             // every other method reads them by index.
             ListViewItem listView_item = new ListViewItem(m.p_guid.ToString());
-            listView_item.SubItems.Add(new ListViewItem.ListViewSubItem(listView_item, m.p_name.ToString()));
+            listView_item.SubItems.Add(new ListViewItem.ListViewSubItem(listView_item, m.p_name));
             listView_item.SubItems.Add(new ListViewItem.ListViewSubItem(listView_item, m.p_deviceAddress));
             listView_item.SubItems.Add(new ListViewItem.ListViewSubItem(listView_item, m.p_pcAddress));
             listView_item.SubItems.Add(new ListViewItem.ListViewSubItem(listView_item, m.p_status.ToString()));
@@ -288,7 +288,7 @@ namespace virtualsdt270
                 {
                     for (int i = 0; i < mfList.Count; i++)
                     {
-                        MainForm mf = (MainForm)mfList[i];
+                        MainForm mf = mfList[i];
 
                         // Device addresses are unique among rows, as AddListBoxInfo enforces, so
                         // the first match is the session for this row. The break ends the scan
@@ -329,22 +329,12 @@ namespace virtualsdt270
                    // does not read them.
                    if (item.SubItems[4].Text == Target.Status.Disconnected.ToString())
                     {
-                        Target t = new Target();
-                        t.p_guid = new Guid(item.SubItems[0].Text);
-                        t.p_name = item.SubItems[1].Text;
-                        t.p_deviceAddress = item.SubItems[2].Text;
-                        t.p_pcAddress = item.SubItems[3].Text;
                         btn_Connect_Click(this, null);
                         return;
                     }
 
                     if (item.SubItems[4].Text == Target.Status.Connected.ToString())
                     {
-                        Target t = new Target();
-                        t.p_guid = new Guid(item.SubItems[0].Text);
-                        t.p_name = item.SubItems[1].Text;
-                        t.p_deviceAddress = item.SubItems[2].Text;
-                        t.p_pcAddress = item.SubItems[3].Text;
                         btn_Disconnect_Click(this, null);
                         return;
                     }

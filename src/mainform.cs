@@ -370,21 +370,21 @@ namespace virtualsdt270
 				// low nibble, low
 				uc1606p_local &= ~0x00F;
 				// Bits 0..3 of the pointer are the low part of the column.
-				uc1606p_local |= (Int16)(data & 0x0F); 
+				uc1606p_local |= data & 0x0F; 
 				break;
 				case 0x10:
 				// low nibble, high
 				uc1606p_local &= ~0x070;
 				// Bits 4..6 take the low three bits of the command, so the column reaches at most
 				// 127.
-				uc1606p_local |= (Int16)((data & 0x07) << 4); 
+				uc1606p_local |= (data & 0x07) << 4; 
 				break;
 				case 0xB0:
 				// high nibble
 				uc1606p_local &= ~0xF80;
 				// Bits 7 and up are the page. For example, the commands 0xB2, 0x13 and 0x05 give
 				// page 2 and column 0x35, so the pointer is 2*128 + 53 = 309.
-				uc1606p_local |= (Int16)((data & 0x0F) << 7);
+				uc1606p_local |= (data & 0x0F) << 7;
 				break;
 				default:
 				break;
@@ -911,8 +911,7 @@ namespace virtualsdt270
 
 			// The preferred format only decides which filter comes first. With FilterIndex 1 that
 			// format becomes the default in the dialog.
-			int selection = pf.bitmapselection;
-			switch(selection) 
+			switch(pf.bitmapselection) 
 			{
 				case 0: saveFileDialog.Filter = "JPEG files (*.jpg)|*.jpg|Gif files (*.gif)|*.gif|Bitmap files (*.bmp)|*.bmp"; break;
 				case 1: saveFileDialog.Filter = "Gif files (*.gif)|*.gif|JPEG files (*.jpg)|*.jpg|Bitmap files (*.bmp)|*.bmp"; break;
