@@ -73,11 +73,6 @@ namespace virtualsdt270
         //
         private UpdateLcdDelegate m_updateLcd = null;
 
-        /// <summary>
-        /// Counts how many receive passes have already waited on an incomplete frame at rxtail.
-        /// </summary>
-        private int packet_part = 0;
-
         private string m_IPAddress = null;
         // ip address of the Client
 
@@ -316,26 +311,20 @@ namespace virtualsdt270
                                 // Together with the loop's own increment, this moves len to the
                                 // byte just after the end marker.
                                 len += (framelen - 1);
-                                packet_part = 0;
                             }
-                            else if (arrived)
-                            {
-                                // The whole frame is here but does not end with the marker, so
-                                // keep scanning past this start marker as if it were data.
-                                packet_part = 0;
-                            }
-                            else
+                            else if (!arrived)
                             {
                                 // Not all of the frame is here: park rxtail on the start marker
                                 // and wait for more bytes before parsing the frame. The display is
                                 // not refreshed on this pass.
-                                packet_part++;
                                 rxtail += len;
                                 if (rxtail >= RXSIZE)
                                     rxtail -= RXSIZE;
                                 WaitForData ();
                                 return;
                             }
+                            // Otherwise the whole frame is here but does not end with the marker,
+                            // so scanning goes on past this start marker as if it were data.
                         }
                     }
                     // Everything scanned is consumed, including stray bytes that belonged to no
